@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class SALevelLoader : SA_Singleton<SALevelLoader> {
+	
+	private Texture2D bg;
+	
+	
+		
+	
+	void Awake() {
+		// Kept across scene loads so the SA_Singleton instance survives every LoadLevel call.
+		DontDestroyOnLoad(gameObject);
+	}
+	
+
+	public void LoadLevel(string name) {
+		Application.LoadLevel(name);
+	}
+	
+	public void Restart() {
+		Application.LoadLevel(Application.loadedLevelName);	
+	}
+	
+	
+}
