@@ -43,7 +43,7 @@ public class AdMobManager : Manager<AdMobManager>
 
     void Start()
     {
-        // Ad setup runs only when isC4Mod is false; RemoveAds below runs either way.
+        // Ad setup runs only when isC4Mod is false.
         if (!Unity.Lang.Utils.isC4Mod())
         {
             AndroidAdMobController.Instance.Init(MY_BANNERS_AD_UNIT_ID);
@@ -57,7 +57,6 @@ public class AdMobManager : Manager<AdMobManager>
             AndroidAdMobController.Instance.LoadInterstitialAd();
             SmartBottom();
         }
-        RemoveAds();
 
     }
 
@@ -128,9 +127,8 @@ public class AdMobManager : Manager<AdMobManager>
     void Update()
     {
         _time += Time.deltaTime;
-        // _time wraps at 100, so with minTime 60 the menu check passes only while _time is between
-        // 60 and 100.
+        // _time is capped at 100, so with minTime 60 the menu check passes once 60 s have passed.
         if (_time > 100)
-            _time -= 100;
+            _time = 100;
     }
 }

@@ -8,7 +8,7 @@ public class MakeBCFullscreen : MonoBehaviour {
 		// Use this for initialization
 		void Start () {
 				BoxCollider2D bc = transform.GetOrAddComponent<BoxCollider2D>();
-				Rect r = camerak.ScreenToWorldRect();
+				Rect r = Utils.ScreenToWorldRect(camerak);
 			
 				bc.size = new Vector2(r.width, r.height);
 				// The collider center is local, so the rect's world center is shifted by this

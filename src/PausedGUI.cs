@@ -1,5 +1,4 @@
 using UnityEngine;
-using PathologicalGames;
 
 public class PausedGUI : MonoBehaviour {
 
@@ -27,13 +26,13 @@ public class PausedGUI : MonoBehaviour {
 	}
 
 	private void HideScene(int i) {
-		if(i == (int)SceneTransitionManager.Scenes.GAMEPLAY) {
+		if(i == SceneTransitionManager.PAUSE) {
 			PausedOut();
 		}
 	}
 
 	private void ShowScene(int i) {
-		if(i == (int)SceneTransitionManager.Scenes.GAMEPLAY) {
+		if(i == SceneTransitionManager.PAUSE) {
 			PausedIn();
 		}
 	}

@@ -30,7 +30,7 @@ public class PointLightFlicker : MonoBehaviour {
 		
 		while(timePassed < newTime) {
 			timePassed += Time.deltaTime;
-			light.range = Mathf.Lerp(initialRange, finalRange, Ease.GetValue(Ease.EaseType.SineEaseInOut, timePassed/newTime,0,1,1));
+			light.range = Mathf.Lerp(initialRange, finalRange, Utils.Ease(timePassed/newTime, Utils.EaseType.InOut));
 			yield return new WaitForEndOfFrame();
 		}
 

@@ -139,11 +139,11 @@ public class PutOnScreen : MonoBehaviour
 			timePassed+=Time.deltaTime;
 			if(!slideOut)
 			{
-				transform.position = Vector3.Lerp(inPos, outPos, Ease.GetValue(Ease.EaseType.SineEaseOut, timePassed/time));
+				transform.position = Vector3.Lerp(inPos, outPos, Utils.Ease(timePassed/time, Utils.EaseType.Out));
 			}
 			else
 			{
-				transform.position = Vector3.Lerp(outPos, inPos, Ease.GetValue(Ease.EaseType.SineEaseOut, timePassed/time));
+				transform.position = Vector3.Lerp(outPos, inPos, Utils.Ease(timePassed/time, Utils.EaseType.Out));
 			}
 			yield return new WaitForEndOfFrame();
 		}

@@ -45,9 +45,6 @@ public class SimpleTap : MonoBehaviour {
 		this.SendMessage("DoActionFromClick", SendMessageOptions.DontRequireReceiver); //llama a una funcion del hijo
 		if(evtClickEvent != null) evtClickEvent();
 		if(evtClickEventFrom != null) evtClickEventFrom(this.gameObject);
-
-		// Every click leaves the button enabled, even if a handler disabled it during the click.
-		_disable = false;
 	}
 
 }

@@ -22,7 +22,7 @@ public class TapToPlayAnim : MonoBehaviour {
 		
 		while(timePassed < time) {
 			timePassed += Time.deltaTime;
-			sprite.color = Color.Lerp(initialColor, finalColor, Ease.GetValue(Ease.EaseType.SineEaseInOut, timePassed/time,0,1,1));
+			sprite.color = Color.Lerp(initialColor, finalColor, Utils.Ease(timePassed/time, Utils.EaseType.InOut));
 			yield return new WaitForEndOfFrame();
 		}
 
