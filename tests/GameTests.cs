@@ -112,6 +112,7 @@ public class GameTests : IDisposable
 	public void TapsLiftTheCircleAndItsFallEndsTheLevel()
 	{
 		StartLevel();
+		Assert.Equal(2, Host.log.Count(l => l.StartsWith("Audio: music Music")));
 		float start = Y("Circle");
 		Do("tap", "wait 0.4");
 		Assert.True(Y("Circle") > start);
@@ -149,7 +150,7 @@ public class GameTests : IDisposable
 		Do("tap 440 760");
 		Assert.Equal(PAUSE, Shown);
 		Assert.Equal(0.3f, Alpha("Pause"), 0.001f);
-		float y = Y("Circle");
+		float y = Y("Circle"), time = Manager<LevelManager>.Instance.time;
 		Do("wait 1", "tap", "tap 440 760");
 		Assert.Equal(y, Y("Circle"));
 		Assert.Equal(PAUSE, Shown);
@@ -157,6 +158,7 @@ public class GameTests : IDisposable
 		Assert.Equal(0, Y("Pause Panel"), 0.01f);
 		Do("tap 240 464");
 		Assert.Equal(GAME_PLAY, Shown);
+		Assert.True(Manager<LevelManager>.Instance.time > time);
 		Assert.Equal(1, Alpha("Pause"));
 		Assert.Equal(0.3f, Alpha("Continue"), 0.001f);
 		Do("back");
