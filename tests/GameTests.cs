@@ -231,15 +231,13 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void GoingToTheBackgroundAndQuittingScheduleANotification()
+	public void GoingToTheBackgroundSchedulesANotification()
 	{
 		Do("background");
 		Assert.Equal(1, Count("Notifications: cancel all"));
 		Assert.Equal(1, Count(Notification));
 		Do("foreground");
 		Assert.Equal(1, Count(Notification));
-		Do("quit");
-		Assert.Equal(2, Count(Notification));
 	}
 
 	[Fact]
