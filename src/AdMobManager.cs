@@ -71,7 +71,7 @@ public class AdMobManager : Manager<AdMobManager>
     /// </summary>
     void HideScene(int i)
     {
-        if (i == SceneTransitionManager.GAME_PLAY && !removeAds)
+        if (i == SceneTransitionManager.GAME_PLAY && !removeAds && bannerSmartBottom != null)
         {
             bannerSmartBottom.Show();
         }
@@ -79,7 +79,7 @@ public class AdMobManager : Manager<AdMobManager>
 
     void ShowScene(int i)
     {
-        if (i == SceneTransitionManager.GAME_PLAY)
+        if (i == SceneTransitionManager.GAME_PLAY && bannerSmartBottom != null)
         {
             bannerSmartBottom.Hide();
         }

@@ -19,6 +19,8 @@ public class FadeInTK : MonoBehaviour {
 		/// This uses the array filled by Init or set in the inspector.
 		/// </summary>
 		public void FadeIn(float time = 0.7f) {
+				// Running fades are stopped, as in FadeOut, so that an unfinished fade-out does not fight this fade-in.
+				StopAllCoroutines();
 				foreach (tk2dSprite s in sprites) {
 						StartCoroutine(Fade(s, s.color, new Color(s.color.r,s.color.g,s.color.b,1),time));
 				}

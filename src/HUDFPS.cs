@@ -16,9 +16,9 @@ public class HUDFPS : MonoBehaviour {
 		
 		void Update() {
 				// Interval ended - update GUI text and start new interval
-				timeleft -= Time.deltaTime;
+				timeleft -= Time.unscaledDeltaTime;
 				// Each frame adds its own rate, scaled by timeScale, so pausing reads as 0.
-				accum += Time.timeScale / Time.deltaTime;
+				accum += Time.timeScale / Time.unscaledDeltaTime;
 				++frames;
 				if( timeleft <= 0.0 ) {
 						// This is the mean of per-frame rates: frames of 0.02s and 0.04s give

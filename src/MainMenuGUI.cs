@@ -67,6 +67,11 @@ public class MainMenuGUI : MonoBehaviour {
 		// the same panel.
 		StopAllCoroutines();
 		StopAllElementsCoroutines();
+		// A score panel swap that this stop cancelled is made now.
+		if(!isFirstTime)
+		{
+			ShowScoreContainer();
+		}
 		for(int i = 0; i < mainMenuGUIs.Length; i++)
 		{
 			mainMenuGUIs[i].SlideIn();

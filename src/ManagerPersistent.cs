@@ -42,8 +42,8 @@ public class ManagerPersistent<T> : MonoBehaviour where T : MonoBehaviour
 		private void Awake(){
 				
 				// checks to see if the singleton instance has been assigned
-				if (instance == null){
-						// it hasn't so it sets the static singletonInstance variable to this instantiation of the class
+				if (instance == null || instance == this){
+						// it hasn't, or an early lookup found this one, so it sets the static singletonInstance variable to this instantiation of the class
 						instance = this as T;
 						// this keeps the game object from being destroyed a new scene is loaded
 						DontDestroyOnLoad(gameObject);

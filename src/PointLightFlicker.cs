@@ -9,7 +9,9 @@ public class PointLightFlicker : MonoBehaviour {
 	float _initialRange;
 
 	private void OnEnable() {
-		StartCoroutine( Flick(Random.Range(time, 2*time), Random.Range(_initialRange, 5*_initialRange)) );
+		// Start begins the first chain once it has read the range; this one restarts it after a disable.
+		if(_initialRange > 0)
+			StartCoroutine( Flick(Random.Range(time, 2*time), Random.Range(_initialRange, 5*_initialRange)) );
 	}
 
 	private void OnDisable() {

@@ -86,12 +86,17 @@ public class TouchInput: Manager<TouchInput>
 										}
 										else
 										{
-												// Records are kept here, so OnTouchExit repeats
-												// every frame the finger stays off all colliders.
+												// Records are kept here until the finger is lifted or
+												// cancelled, so OnTouchExit repeats every frame the
+												// finger stays off all colliders.
 												List<TouchComplex> list = touchComplexList.FindAll(y => y.fingerID == touch.fingerId);
 												foreach (TouchComplex item in list)
 												{
 														item.go.SendMessage("OnTouchExit", hit.point, SendMessageOptions.DontRequireReceiver);
+												}
+												if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
+												{
+														touchComplexList.RemoveAll(y => y.fingerID == touch.fingerId);
 												}
 								
 												

@@ -19,6 +19,8 @@ public class Tutorial : MonoBehaviour {
 	
 	public void Show()
 	{
+		// A hide still pending from Remove must not deactivate it again.
+		StopAllCoroutines();
 		tutorialGO.SetActive(true);
 		if(_fader != null)
 		{

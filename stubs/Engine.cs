@@ -229,7 +229,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float deltaTime, timeScale = 1;
+		public static float deltaTime, unscaledDeltaTime, timeScale = 1;
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -392,6 +392,7 @@ namespace UnityEngine
 		public static void Frame(float deltaTime)
 		{
 			frame++;
+			Time.unscaledDeltaTime = deltaTime;
 			Time.deltaTime = deltaTime * Time.timeScale;
 			time += Time.deltaTime;
 			foreach (MonoBehaviour m in Behaviours())

@@ -269,6 +269,9 @@ public class GameTests : IDisposable
 		PlayLevel();
 		Assert.Equal(1, Count("AdMob: banner 1 shown"));
 		Assert.Equal(1, Count("AdMob: interstitial opened"));
+		// Ads removed before the first frame: no banner is made, and levels still come and go.
+		new GameObject("Ads").AddComponent<AdMobManager>().RemoveAds();
+		PlayLevel();
 	}
 
 	[Fact]
@@ -295,9 +298,11 @@ public class GameTests : IDisposable
 	public void TheLightFlickers()
 	{
 		Light light = Find("Light").GetComponent<Light>();
+		// One chain, from the first frame on, between the range set at the start (2) and five times it.
+		Assert.InRange(light.range, 2, 10);
 		float[] ranges = Enumerable.Range(0, 60).Select(i => { Do("wait 0.05"); return light.range; }).ToArray();
 		Assert.True(ranges.Distinct().Count() > 30);
-		Assert.All(ranges, r => Assert.InRange(r, 0, 10));
+		Assert.All(ranges, r => Assert.InRange(r, 2, 10));
 	}
 
 	[Fact]
@@ -401,6 +406,7 @@ public class GameTests : IDisposable
 	}
 
 	class Keeper : ManagerPersistent<Keeper> { }
+	class EarlyKeeper : ManagerPersistent<EarlyKeeper> { }
 
 	[Fact]
 	public void UtilsAndSingletons()
@@ -431,5 +437,12 @@ public class GameTests : IDisposable
 		Do("wait 0.1");
 		Assert.False(keeper == null);
 		Assert.Same(keeper, Keeper.Instance);
+		// Read before its Awake, as another script's Awake may, the one copy still claims the instance and is kept.
+		Host.RegisterScene("Early", () => { new GameObject("Early").AddComponent<EarlyKeeper>(); Assert.NotNull(EarlyKeeper.Instance); });
+		SALevelLoader.instance.LoadLevel("Early");
+		Do("wait 0.1");
+		SALevelLoader.instance.LoadLevel("MainMenu");
+		Do("wait 0.1");
+		Assert.NotNull(EarlyKeeper.Instance);
 	}
 }
