@@ -262,7 +262,7 @@ namespace UnityEngine
 	/// <summary>Ints kept in one file, which Save writes; Host.Reset can point it at another folder.</summary>
 	public static class PlayerPrefs
 	{
-		internal static string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "TapGame");
+		internal static string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "TapGame");
 		internal static Dictionary<string, int> values;
 		static string file { get { return Path.Combine(folder, "PlayerPrefs.txt"); } }
 
