@@ -50,7 +50,7 @@ public class BackgroundCameraManager : MonoBehaviour {
 	}
 
 	private void ShowScene (int i) {
-		if (i == 2) {
+		if (i == SceneTransitionManager.GAME_PLAY) {
 			currentIndex = 0;
 			lastCameraColor = initialColor;
 			lastTimeStep = 0f;

@@ -24,7 +24,7 @@ public class SceneTransitionManager : Manager<SceneTransitionManager>
     {
         _circle = LevelManager.Instance.Circle;
         // Starts on the main menu without raising evtShowScene; only the analytics view is sent.
-        _currentIndex = 1;
+        _currentIndex = MAIN_MENU;
         AndroidGoogleAnalytics.instance.SendView("MAIN_MENU");
     }
 
@@ -42,11 +42,11 @@ public class SceneTransitionManager : Manager<SceneTransitionManager>
             AudioController.Play("Click");
             if (isFirstTime)
             {
-                GoToScene(2);
+                GoToScene(GAME_PLAY);
                 isFirstTime = false;
             }
             else
-                GoToScene(1);
+                GoToScene(MAIN_MENU);
             return;
         }
 
@@ -54,9 +54,9 @@ public class SceneTransitionManager : Manager<SceneTransitionManager>
         {
             AudioController.Play("Click");
             if (isFirstTime)
-                GoToScene(0);
+                GoToScene(TUTORIAL);
 			else
-				GoToScene(2);
+				GoToScene(GAME_PLAY);
             return;
         }
 
