@@ -14,11 +14,11 @@ public class GameManager : Manager<GameManager> {
 
 
 	public const string LEADERBOARD_ID = "YOUR_LEADERBOARD_ID";
-	public const string a1 = "YOUR_ACHIEVEMENT_ID_1";
-	public const string a2 = "YOUR_ACHIEVEMENT_ID_2";
-	public const string a3 = "YOUR_ACHIEVEMENT_ID_3";
-	public const string a4 = "YOUR_ACHIEVEMENT_ID_4";
-	public const string a5 = "YOUR_ACHIEVEMENT_ID_5";
+	public const string ACHIEVEMENT_ID_1 = "YOUR_ACHIEVEMENT_ID_1";
+	public const string ACHIEVEMENT_ID_2 = "YOUR_ACHIEVEMENT_ID_2";
+	public const string ACHIEVEMENT_ID_3 = "YOUR_ACHIEVEMENT_ID_3";
+	public const string ACHIEVEMENT_ID_4 = "YOUR_ACHIEVEMENT_ID_4";
+	public const string ACHIEVEMENT_ID_5 = "YOUR_ACHIEVEMENT_ID_5";
 
 	public const string rateText = "If you enjoy using Up!, please take a moment to rate it. Thanks for your support!";
 	public const string rateUrl = "market://details?id=com.examplestudio.up";
@@ -146,23 +146,23 @@ public class GameManager : Manager<GameManager> {
 	private void DoAchievements(int score) {
 
 		if (score >= 10) {
-			SA_Singleton<GooglePlayManager>.Instance.UnlockAchievementById(a1);
+			SA_Singleton<GooglePlayManager>.Instance.UnlockAchievementById(ACHIEVEMENT_ID_1);
 		}
 
 		if (score >=30) {
-			SA_Singleton<GooglePlayManager>.Instance.UnlockAchievementById(a2);
+			SA_Singleton<GooglePlayManager>.Instance.UnlockAchievementById(ACHIEVEMENT_ID_2);
 		}
 
 		if (score >=50) {
-			SA_Singleton<GooglePlayManager>.Instance.UnlockAchievementById(a3);
+			SA_Singleton<GooglePlayManager>.Instance.UnlockAchievementById(ACHIEVEMENT_ID_3);
 		}
 
 		if (score >=100) {
-			SA_Singleton<GooglePlayManager>.Instance.UnlockAchievementById(a4);
+			SA_Singleton<GooglePlayManager>.Instance.UnlockAchievementById(ACHIEVEMENT_ID_4);
 		}
 
 		if (score >=500) {
-			SA_Singleton<GooglePlayManager>.Instance.UnlockAchievementById(a5);
+			SA_Singleton<GooglePlayManager>.Instance.UnlockAchievementById(ACHIEVEMENT_ID_5);
 		}
 
 	}
