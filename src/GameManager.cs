@@ -37,7 +37,7 @@ public class GameManager : Manager<GameManager> {
 
 	public float avgScore{
 		get{
-			return (float)_scoreSum/(float)_noPlays;
+			return (float)_scoreSum/_noPlays;
 		}
 	}
 
@@ -73,17 +73,17 @@ public class GameManager : Manager<GameManager> {
 
 		_scoreSum = 5;
 		if (UserData.HasKey(scoreSumKey)) {
-			_scoreSum = UserData.GetInt(scoreSumKey);;
+			_scoreSum = UserData.GetInt(scoreSumKey);
 		}
 		
 		_noPlays = 1;
 		if (UserData.HasKey(noPlaysKey)) {
-			_noPlays = UserData.GetInt(noPlaysKey);;
+			_noPlays = UserData.GetInt(noPlaysKey);
 		}
 
 		_allowRate = 0;
 		if (UserData.HasKey(allowRateKey)) {
-			_allowRate = UserData.GetInt(allowRateKey);;
+			_allowRate = UserData.GetInt(allowRateKey);
 		}
 
 
