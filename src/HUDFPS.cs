@@ -24,9 +24,7 @@ public class HUDFPS : MonoBehaviour {
 						// This is the mean of per-frame rates: frames of 0.02s and 0.04s give
 						// (50+25)/2 = 37.5.
 						float fps = accum / frames;
-						string text = string.Format("{0:F2} FPS",fps);
-						
-						tm.text = text;
+						tm.text = string.Format("{0:F2} FPS",fps);
 						// A tk2dTextMesh shows the new text only after Commit.
 						tm.Commit();
 						timeleft = updateInterval;
